@@ -72,9 +72,9 @@ namespace SLDragDrop
 		{
 			GridViewRow row = e.Options.Source as GridViewRow;
 
-			// A new cue is built on every DragInProgress notification. It shows the payload as a
-			// one-item list.
-			if (e.Options.Status == DragStatus.DragInProgress)
+			// The cue is built on the first DragInProgress notification only, so the state that
+			// OnDropInfo sets on it stays. It shows the payload as a one-item list.
+			if (e.Options.Status == DragStatus.DragInProgress && e.Options.DragCue == null)
 			{
 				TreeListViewDragCue dragCue = new TreeListViewDragCue();
 				dragCue.ItemsSource = new List<object> { e.Options.Payload };
