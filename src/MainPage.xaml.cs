@@ -70,8 +70,6 @@ namespace SLDragDrop
 		/// </summary>
 		private void OnDragInfo(object sender, DragDropEventArgs e)
 		{
-			GridViewRow row = e.Options.Source as GridViewRow;
-
 			// The cue is built on the first DragInProgress notification only, so the state that
 			// OnDropInfo sets on it stays. It shows the payload as a one-item list.
 			if (e.Options.Status == DragStatus.DragInProgress && e.Options.DragCue == null)
@@ -149,9 +147,6 @@ namespace SLDragDrop
 		private void OnDropQuery(object sender, DragDropQueryEventArgs e)
 		{
 			// Every drop is accepted, including onto the grid the row came from.
-			var issues = e.Options.Payload as ICollection;
-			RadGridView target = e.Options.Destination as RadGridView;
-
 			//// Here if needed you can check if source is different from target and forbid the operation.
 
 			e.QueryResult = true;
